@@ -114,6 +114,8 @@ namespace Productivity.FocasDetector
             // Select rejects.
             rtbOutput.Select(rtbOutput.TextLength - length, length);
             rtbOutput.Cut();
+            // Mono's RichTextBox loses the font of a line that Cut empties until the end is selected again.
+            rtbOutput.Select(rtbOutput.TextLength, 0);
             rtbOutput.ReadOnly = true;
         }
 
@@ -734,28 +736,28 @@ namespace Productivity.FocasDetector
                 case "16":
                     {
                         _cncMachineType = FocasLibrary.CncMachineType.Series160i;
-                        OutputMessage("Series 16/16 ", true, FontStyle.Bold);
+                        OutputMessage("Series 16/16 ", false, FontStyle.Bold);
                         OutputMessage("i", true, FontStyle.Bold | FontStyle.Italic);
                         break;
                     }
                 case "18":
                     {
                         _cncMachineType = FocasLibrary.CncMachineType.Series180i;
-                        OutputMessage("Series 18/18 ", true, FontStyle.Bold);
+                        OutputMessage("Series 18/18 ", false, FontStyle.Bold);
                         OutputMessage("i", true, FontStyle.Bold | FontStyle.Italic);
                         break;
                     }
                 case "21":
                     {
                         _cncMachineType = FocasLibrary.CncMachineType.Series210i;
-                        OutputMessage("Series 21/21 ", true, FontStyle.Bold);
+                        OutputMessage("Series 21/21 ", false, FontStyle.Bold);
                         OutputMessage("i", true, FontStyle.Bold | FontStyle.Italic);
                         break;
                     }
                 case "30":
                     {
                         _cncMachineType = FocasLibrary.CncMachineType.Series300i;
-                        OutputMessage("Series 30 ", true, FontStyle.Bold);
+                        OutputMessage("Series 30 ", false, FontStyle.Bold);
                         OutputMessage("i", true, FontStyle.Bold | FontStyle.Italic);
                         break;
                     }
@@ -769,30 +771,30 @@ namespace Productivity.FocasDetector
                 case "32":
                     {
                         _cncMachineType = FocasLibrary.CncMachineType.Series320i;
-                        OutputMessage("Series 32 ", true, FontStyle.Bold);
+                        OutputMessage("Series 32 ", false, FontStyle.Bold);
                         OutputMessage("i", true, FontStyle.Bold | FontStyle.Italic);
                         break;
                     }
                 case " 0":
                     {
                         _cncMachineType = FocasLibrary.CncMachineType.Series0i;
-                        OutputMessage("Series 0 ", true, FontStyle.Bold);
+                        OutputMessage("Series 0 ", false, FontStyle.Bold);
                         OutputMessage("i", true, FontStyle.Bold | FontStyle.Italic);
                         break;
                     }
                 case "PD":
                     {
                         _cncMachineType = FocasLibrary.CncMachineType.SeriesPowerMateiD;
-                        OutputMessage("Power Mate ", true, FontStyle.Bold);
-                        OutputMessage("i", true, FontStyle.Bold | FontStyle.Italic);
+                        OutputMessage("Power Mate ", false, FontStyle.Bold);
+                        OutputMessage("i", false, FontStyle.Bold | FontStyle.Italic);
                         OutputMessage("-D", true, FontStyle.Bold);
                         break;
                     }
                 case "PH":
                     {
                         _cncMachineType = FocasLibrary.CncMachineType.SeriesPowerMateiH;
-                        OutputMessage("Power Mate ", true, FontStyle.Bold);
-                        OutputMessage("i", true, FontStyle.Bold | FontStyle.Italic);
+                        OutputMessage("Power Mate ", false, FontStyle.Bold);
+                        OutputMessage("i", false, FontStyle.Bold | FontStyle.Italic);
                         OutputMessage("-H", true, FontStyle.Bold);
                         break;
                     }
@@ -1079,6 +1081,7 @@ namespace Productivity.FocasDetector
             // 
             // bgWorker
             // 
+            this.bgWorker.WorkerSupportsCancellation = true;
             this.bgWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bgWorker_DoWork);
             this.bgWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bgWorker_RunWorkerCompleted);
             // 
