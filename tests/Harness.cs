@@ -78,16 +78,24 @@ namespace Productivity.FocasDetector.Tests
             var ready = new ManualResetEventSlim();
             var thread = new Thread(() =>
             {
-                ui = new Control();
-                ui.CreateControl();
+                try
+                {
+                    ui = new Control();
+                    ui.CreateControl();
+                }
+                catch (TypeInitializationException)
+                {
+                    // Now and then Mono can't open the display: the tests then fail instead of waiting.
+                }
                 ready.Set();
                 // Exit ends the message loop; the next window needs it again.
-                while (true)
+                while (ui != null)
                     Application.Run();
             }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             ready.Wait();
+            Assert.NotNull(ui);
             return ui;
         }
 
