@@ -422,7 +422,10 @@ namespace Productivity.FocasDetector
                     + "Try CMD Prompt PING.", true);
             }
 
-            ResetProgress();
+            ping.Dispose();
+            // A running inspection still needs its path count and progress; its completion resets them.
+            if (!bgWorker.IsBusy)
+                ResetProgress();
         }
 
         private void btnErase_Click(object sender, EventArgs e)

@@ -85,7 +85,7 @@ namespace Productivity.FocasDetector.Tests
                 }
                 catch (TypeInitializationException)
                 {
-                    // Now and then Mono can't open the display: the tests then fail instead of waiting.
+                    // Mono can't open a display that is missing or resetting (hence -noreset): the tests then fail instead of waiting.
                 }
                 ready.Set();
                 // Exit ends the message loop; the next window needs it again.
