@@ -41,7 +41,7 @@ namespace Productivity.FocasDetector.CncMachine.Focas
         {
             // Reading the property runs architecture detection while no handle is allocated.
             // Assigning the result back stores the same value it just read, 0 when unconnected.
-            _focasLibHandle = utpFocasLib;
+            _focasLibHandle = FocasLibHandle;
             return true;
         }
 
@@ -53,7 +53,7 @@ namespace Productivity.FocasDetector.CncMachine.Focas
         ///     Get the FocasLibrary handle. While no handle is allocated, the processor architecture is detected
         ///     to choose between the 32-bit and 64-bit library.
         /// </summary>
-        private static ushort utpFocasLib
+        private static ushort FocasLibHandle
         {
             get
             {
@@ -124,7 +124,7 @@ namespace Productivity.FocasDetector.CncMachine.Focas
             if (_using64)
             {
                 // The new handle overwrites _focasLibHandle directly. Later wrappers read it
-                // through utpFocasLib, so they work against whichever controller was connected
+                // through FocasLibHandle, so they work against whichever controller was connected
                 // last.
                 return Focas64.FocasLib.cnc_allclibhndl3 (ip, port, timeout, out _focasLibHandle);
             }
@@ -142,10 +142,10 @@ namespace Productivity.FocasDetector.CncMachine.Focas
             // _using64, and they pass the handle that call stored.
             if (_using64)
             {
-                return Focas64.FocasLib.cnc_freelibhndl (utpFocasLib);
+                return Focas64.FocasLib.cnc_freelibhndl (FocasLibHandle);
             }
 
-            return Focas32.FocasLib.cnc_freelibhndl (utpFocasLib);
+            return Focas32.FocasLib.cnc_freelibhndl (FocasLibHandle);
         }
 
         /// <summary>
@@ -161,10 +161,10 @@ namespace Productivity.FocasDetector.CncMachine.Focas
             // vendor library, not here. Violations come back as the return code.
             if (_using64)
             {
-                return Focas64.FocasLib.cnc_rdmacro (utpFocasLib, number_s, number_e, data);
+                return Focas64.FocasLib.cnc_rdmacro (FocasLibHandle, number_s, number_e, data);
             }
 
-            return Focas32.FocasLib.cnc_rdmacro(utpFocasLib, number_s, number_e, data);
+            return Focas32.FocasLib.cnc_rdmacro(FocasLibHandle, number_s, number_e, data);
         }
 
         /// <summary>
@@ -176,10 +176,10 @@ namespace Productivity.FocasDetector.CncMachine.Focas
         {
             if (_using64)
             {
-                return Focas64.FocasLib.cnc_rdprgnum (utpFocasLib, data);
+                return Focas64.FocasLib.cnc_rdprgnum (FocasLibHandle, data);
             }
 
-            return Focas32.FocasLib.cnc_rdprgnum(utpFocasLib, data);
+            return Focas32.FocasLib.cnc_rdprgnum(FocasLibHandle, data);
         }
 
         /// <summary>
@@ -191,10 +191,10 @@ namespace Productivity.FocasDetector.CncMachine.Focas
         {
             if (_using64)
             {
-                return Focas64.FocasLib.cnc_sysinfo (utpFocasLib, data);
+                return Focas64.FocasLib.cnc_sysinfo (FocasLibHandle, data);
             }
 
-            return Focas32.FocasLib.cnc_sysinfo(utpFocasLib, data);
+            return Focas32.FocasLib.cnc_sysinfo(FocasLibHandle, data);
         }
 
         /// <summary>
@@ -207,10 +207,10 @@ namespace Productivity.FocasDetector.CncMachine.Focas
         {
             if (_using64)
             {
-                return Focas64.FocasLib.cnc_getpath (utpFocasLib, out path_no, out path_position);
+                return Focas64.FocasLib.cnc_getpath (FocasLibHandle, out path_no, out path_position);
             }
 
-            return Focas32.FocasLib.cnc_getpath(utpFocasLib, out path_no, out path_position);
+            return Focas32.FocasLib.cnc_getpath(FocasLibHandle, out path_no, out path_position);
         }
 
         /// <summary>
@@ -222,10 +222,10 @@ namespace Productivity.FocasDetector.CncMachine.Focas
         {
             if (_using64)
             {
-                return Focas64.FocasLib.cnc_setpath (utpFocasLib, path_no);
+                return Focas64.FocasLib.cnc_setpath (FocasLibHandle, path_no);
             }
 
-            return Focas32.FocasLib.cnc_setpath(utpFocasLib, path_no);
+            return Focas32.FocasLib.cnc_setpath(FocasLibHandle, path_no);
         }
 
         /// <summary>
@@ -237,10 +237,10 @@ namespace Productivity.FocasDetector.CncMachine.Focas
         {
             if (_using64)
             {
-                return Focas64.FocasLib.cnc_statinfo (utpFocasLib, data);
+                return Focas64.FocasLib.cnc_statinfo (FocasLibHandle, data);
             }
 
-            return Focas32.FocasLib.cnc_statinfo(utpFocasLib, data);
+            return Focas32.FocasLib.cnc_statinfo(FocasLibHandle, data);
         }
 
         /// <summary>
@@ -253,10 +253,10 @@ namespace Productivity.FocasDetector.CncMachine.Focas
         {
             if (_using64)
             {
-                return Focas64.FocasLib.cnc_rdspeed (utpFocasLib, type, data);
+                return Focas64.FocasLib.cnc_rdspeed (FocasLibHandle, type, data);
             }
 
-            return Focas32.FocasLib.cnc_rdspeed(utpFocasLib, type, data);
+            return Focas32.FocasLib.cnc_rdspeed(FocasLibHandle, type, data);
         }
 
         /// <summary>
@@ -273,10 +273,10 @@ namespace Productivity.FocasDetector.CncMachine.Focas
         {
             if (_using64)
             {
-                return Focas64.FocasLib.pmc_rdpmcrng (utpFocasLib, pmctype, data_type, s_number, e_number, length, data);
+                return Focas64.FocasLib.pmc_rdpmcrng (FocasLibHandle, pmctype, data_type, s_number, e_number, length, data);
             }
 
-            return Focas32.FocasLib.pmc_rdpmcrng(utpFocasLib, pmctype, data_type, s_number, e_number, length, data);
+            return Focas32.FocasLib.pmc_rdpmcrng(FocasLibHandle, pmctype, data_type, s_number, e_number, length, data);
         }
 
         internal static void Dispose()
