@@ -200,17 +200,17 @@ namespace Productivity.FocasDetector.CncMachine.Focas
         /// <summary>
         ///     This function acquires the number of controlled paths.
         /// </summary>
-        /// <param name="path_no">Number of the CNC return value</param>
-        /// <param name="path_position">R First path number controlled by CNC Last path number controlled by CNC</param>
+        /// <param name="path_no">Number of the current path</param>
+        /// <param name="maxpath_no">Number of paths controlled by the CNC</param>
         /// <returns>0 for success. Non-zero values indicate an error has occurred.</returns>
-        public static short cnc_getpath(out short path_no, out short path_position)
+        public static short cnc_getpath(out short path_no, out short maxpath_no)
         {
             if (_using64)
             {
-                return Focas64.FocasLib.cnc_getpath (FocasLibHandle, out path_no, out path_position);
+                return Focas64.FocasLib.cnc_getpath (FocasLibHandle, out path_no, out maxpath_no);
             }
 
-            return Focas32.FocasLib.cnc_getpath(FocasLibHandle, out path_no, out path_position);
+            return Focas32.FocasLib.cnc_getpath(FocasLibHandle, out path_no, out maxpath_no);
         }
 
         /// <summary>
@@ -262,21 +262,21 @@ namespace Productivity.FocasDetector.CncMachine.Focas
         /// <summary>
         ///     This function reads the PMC data
         /// </summary>
-        /// <param name="pmctype">Type of PMC 0: PMC-SA1/SB5/SB6/SB7, PMC-NN (Old format) 1: PMC-NN (New format)</param>
+        /// <param name="adr_type">Kind of PMC address 0: G</param>
         /// <param name="data_type">Type of data get byte unit (PMC's byte unit) get word unit (PMC's word unit)</param>
         /// <param name="s_number">Top of data Byte address for F, G, R, D, and K variables Word address for all other variables</param>
         /// <param name="e_number">End of data</param>
         /// <param name="length">Data length</param>
         /// <param name="data">Pointer to IODBPMC0 structure containing data for specified variable range</param>
         /// <returns>0 for success. Non-zero values indicate an error has occurred.</returns>
-        public static short pmc_rdpmcrng(short pmctype, short data_type, ushort s_number, ushort e_number, ushort length, FocasLibBase.IODBPMC0 data)
+        public static short pmc_rdpmcrng(short adr_type, short data_type, ushort s_number, ushort e_number, ushort length, FocasLibBase.IODBPMC0 data)
         {
             if (_using64)
             {
-                return Focas64.FocasLib.pmc_rdpmcrng (FocasLibHandle, pmctype, data_type, s_number, e_number, length, data);
+                return Focas64.FocasLib.pmc_rdpmcrng (FocasLibHandle, adr_type, data_type, s_number, e_number, length, data);
             }
 
-            return Focas32.FocasLib.pmc_rdpmcrng(FocasLibHandle, pmctype, data_type, s_number, e_number, length, data);
+            return Focas32.FocasLib.pmc_rdpmcrng(FocasLibHandle, adr_type, data_type, s_number, e_number, length, data);
         }
 
         internal static void Dispose()
