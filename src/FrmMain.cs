@@ -359,7 +359,6 @@ namespace Productivity.FocasDetector
 
         private void btnCmdPrompt_Click(object sender, EventArgs e)
         {
-            Process ping = new Process();
             this._ipAddress = txtIPAddress.Text.Trim();
             // Only text that CheckHostName recognises as a DNS name or an IPv4 or IPv6 address
             // reaches the command line below. Empty text returns Unknown.
@@ -530,7 +529,6 @@ namespace Productivity.FocasDetector
 
         private void GetFanucStatusSinglePath()
         {
-            string outRtn = "Unavailable";
             FocasLibBase.ODBST statusInfo = new FocasLibBase.ODBST();
 
             UtpFocasLib.cnc_statinfo(statusInfo);
@@ -560,11 +558,11 @@ namespace Productivity.FocasDetector
             OutputMessage(" Active RPM:\t", false);
             // Speeds arrive as a scaled integer with dec decimal places. For example, data 12345
             // with dec 2 gives 123.45, and dec 0 leaves the value unchanged.
-            outDouble = speedInfo.acts.data / (Math.Pow(10.0, (int)speedInfo.acts.dec));
+            outDouble = speedInfo.acts.data / (Math.Pow(10.0, speedInfo.acts.dec));
             OutputMessage(outDouble.ToString(), true, FontStyle.Bold);
 
             OutputMessage(" Active Feedrate:\t", false);
-            outDouble = speedInfo.actf.data / (Math.Pow(10.0, (int)speedInfo.actf.dec));
+            outDouble = speedInfo.actf.data / (Math.Pow(10.0, speedInfo.actf.dec));
             // "#0.00" always shows two decimals with at least one integer digit. For example, 5
             // becomes "5.00" and 0.5 becomes "0.50".
             OutputMessage(outDouble.ToString("#0.00"), true, FontStyle.Bold);
@@ -582,8 +580,7 @@ namespace Productivity.FocasDetector
             OutputMessage(FocasInfo.GetFeedrateOverride(), true, FontStyle.Bold);
 
             OutputMessage(" Rapid Override:\t", false);
-            outRtn = FocasInfo.GetRapidTraverseOverride();
-            OutputMessage(outRtn, true, FontStyle.Bold);
+            OutputMessage(FocasInfo.GetRapidTraverseOverride(), true, FontStyle.Bold);
 
             SetBullet(false);
         }
@@ -592,9 +589,7 @@ namespace Productivity.FocasDetector
         private void GetFanucStatusMultiPath()
         {
             this.OutputMessageSection(Environment.NewLine + "System Status:", true);
-            string outData = string.Empty;
-
-            outData = "\t";
+            string outData = "\t";
             // For 2 paths the header becomes "\t\tPath 1\tPath 2". Each value row starts with a
             // label and then one "\t" per path.
             for (int i = 1; i <= _maxPathsForMachine; i++)
@@ -659,10 +654,10 @@ namespace Productivity.FocasDetector
                 UtpFocasLib.cnc_rdspeed(-1, speedInfo);
 
                
-                outDouble = speedInfo.acts.data / (Math.Pow(10.0, (int)speedInfo.acts.dec));
+                outDouble = speedInfo.acts.data / (Math.Pow(10.0, speedInfo.acts.dec));
                 outRPM = outRPM + "\t" + outDouble.ToString();
                
-                outDouble = speedInfo.actf.data / (Math.Pow(10.0, (int)speedInfo.actf.dec));
+                outDouble = speedInfo.actf.data / (Math.Pow(10.0, speedInfo.actf.dec));
                 outFeed = outFeed + "\t" + outDouble.ToString("#0.00");
                 speedInfo = null;
             }
